@@ -61,7 +61,8 @@ public class AI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Negamax: each reply's score is negated, so every level keeps its highest value.
+	/// Negamax: scores the position after zetBord's move for the side that made it, as the lowest of
+	/// the opponent's negated replies, since the opponent picks the reply.
 	/// </summary>
 	private int BerekenZet (bool witBeurt, int diepte, int[][] doorgeefbord, int[][] zetBord)
 	{
@@ -80,10 +81,10 @@ public class AI : MonoBehaviour
 		if ((diepte == maxdepth || GenerateMoves (zetBord, speler).Count == 0)) {
 			return evaluator.CalcBoardValue (zetBord, speler);
 		}
-		int besteZet = -999999;
+		int besteZet = 999999;
 		foreach (int[][] zet in GenerateMoves(zetBord, speler * -1)) {
 			int value = -BerekenZet (WisselSpeler (witBeurt), diepte + 1, zetBord, zet);
-			besteZet = Mathf.Max (besteZet, value);
+			besteZet = Mathf.Min (besteZet, value);
 		}
 		return besteZet;
 	}
@@ -187,12 +188,6 @@ public class AI : MonoBehaviour
 				nieuwbord [newx1] [newy1] = nieuwbord [x] [y];
 				nieuwbord [x] [y] = 0;
 				nieuwbord [newx] [newy] = 0;
-				if (newy1 == 9 && speler == -1) {
-					nieuwbord [newx1] [newy1] *= 2;
-				}
-				if (newy1 == 0 && speler == 1) {
-					nieuwbord [newx1] [newy1] *= 2;
-				}
 				nieuwbordList.Add (nieuwbord);
 				// Every stop in a chain is recorded with its capture count.
 				slagList.Add (slagnr + 1);							

@@ -46,6 +46,7 @@ public class Board : MonoBehaviour
         
         ai = AI.GetComponent<AI>();
         evaluator = EVALUATOR.GetComponent<BoardEvaluation>();
+        ai.evaluator = evaluator;
         whiteTurn = true;
         isWhite = true;
 
@@ -220,7 +221,7 @@ public class Board : MonoBehaviour
 
 
         
-        if(!whiteTurn) 
+        if(!whiteTurn && mogelijkeZetList.Count > 0) 
         {
             ai.AImove();
         }
@@ -255,9 +256,9 @@ public class Board : MonoBehaviour
 
     void GeneratePiece(int x, int y)
     {
-        // Rows 0 to 3 get black and rows 6 to 9 white, so the side is set by row, not by the loop
+        // Rows 0 to 3 get white and rows 6 to 9 black, so the side is set by row, not by the loop
         // that calls this.
-        GameObject go = Instantiate((y > 3) ? whitePiecePrefab : blackPiecePrefab) as GameObject;
+        GameObject go = Instantiate((y > 3) ? blackPiecePrefab : whitePiecePrefab) as GameObject;
         go.transform.SetParent(transform);
         
         pieces[x][y] = go;
@@ -341,22 +342,6 @@ public class Board : MonoBehaviour
             if(slagList[x] == meesteSlag)
             {
                 mogelijkeZetList.Add(nieuwBordList[x]);
-            }
-        }
-        // Promotion is set on the Piece components, which the successor boards share with the live
-        // board, so marking a piece on any kept board marks it everywhere.
-        foreach (var bord in mogelijkeZetList)
-        {
-            for (int x = 0; x < 10; x++)
-            {
-                if(bord[x][0] != null && !(bord[x][0].GetComponent<Piece>().isWhite) )
-                {
-                    bord[x][0].GetComponent<Piece>().isKing = true;
-                }
-                if(bord[x][9] != null && bord[x][9].GetComponent<Piece>().isWhite )
-                {
-                    bord[x][9].GetComponent<Piece>().isKing = true;
-                }
             }
         }
     }
@@ -556,6 +541,19 @@ public class Board : MonoBehaviour
                  
         }
 
+        // Promotion is set on the Piece components of the board being applied only, since the
+        // candidate boards share them with the live board.
+        for (int x = 0; x < 10; x++)
+        {
+            if(pieces[x][0] != null && !(pieces[x][0].GetComponent<Piece>().isWhite) )
+            {
+                pieces[x][0].GetComponent<Piece>().isKing = true;
+            }
+            if(pieces[x][9] != null && pieces[x][9].GetComponent<Piece>().isWhite )
+            {
+                pieces[x][9].GetComponent<Piece>().isKing = true;
+            }
+        }
 
         for (int y = 0; y < 10; y++)
         {
