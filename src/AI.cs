@@ -77,8 +77,8 @@ public class AI : MonoBehaviour
 		}
 		doorgeefbord = (int[][])doorgeefbord.Clone ();
 
-		// Stops at maxdepth or when the side to move has no moves, scoring from that side's view.
-		if ((diepte == maxdepth || GenerateMoves (zetBord, speler).Count == 0)) {
+		// Stops at maxdepth or when the side to move has no moves, scoring from the mover's view.
+		if ((diepte == maxdepth || GenerateMoves (zetBord, speler * -1).Count == 0)) {
 			return evaluator.CalcBoardValue (zetBord, speler);
 		}
 		int besteZet = 999999;
@@ -248,7 +248,7 @@ public class AI : MonoBehaviour
 					nieuwbordList.Add (nieuwbord);
 					slagList.Add (slagnr + 1);
 					DamMove (nieuwbord, ref nieuwbordList, ref slagList, newx, newy, slagnr + 1, false, speler); 
-				} else {
+				} else if (huidigePositie [newx] [newy] != 0) {
 					// A second piece or an own piece blocks further travel.
 					t = false;
 				}

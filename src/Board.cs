@@ -481,7 +481,7 @@ public class Board : MonoBehaviour
                     slagList.Add(slagnr + 1);
                     DamMove(nieuwBord, ref nieuwbordList, ref slagList, return_x, return_y,  slagnr + 1, false);
                 }
-                else 
+                else if(huidigePositie[return_x][return_y] != null)
                 {
                     blijfBewegen = false;
                 }

@@ -171,6 +171,15 @@ public class Tests
 		scene.Click (9, 9);
 		Assert.Equal ('W', At (scene, 9, 9));
 		Assert.Equal ('.', At (scene, 5, 5));
+
+		scene = Position (0, 0, -2, 2, 2, 1, 6, 2, 1);
+		scene.Click (0, 0);
+		Assert.Equal ("8,0 7,1", Markers (scene));
+
+		scene = Position (9, 9, 2, 7, 7, -1, 3, 7, -1);
+		BlackMoves (scene);
+		Assert.Equal ('B', At (scene, 2, 8));
+		Assert.Equal (0, Count (scene, 'w', 0, 9));
 	}
 
 	[Fact]
@@ -180,6 +189,10 @@ public class Tests
 		BlackMoves (scene);
 		Assert.Equal ('b', At (scene, 6, 4));
 		Assert.Equal ('.', At (scene, 4, 4));
+
+		scene = Position (1, 4, 1, 1, 2, -1, 0, 1, -1, 3, 2, -1, 4, 1, -1);
+		BlackMoves (scene);
+		Assert.Equal ('b', At (scene, 0, 3));
 	}
 
 	[Fact]
