@@ -22,7 +22,7 @@ public class AI : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		bord = (Board)BORD.GetComponent ("Board");
+		bord = BORD.GetComponent<Board> ();
 
 	}
 
@@ -35,14 +35,9 @@ public class AI : MonoBehaviour
 		maxScore = -999999;
 		int temp;
 		int[][] bestmove;
-		int[][] speelbord = new int[10][];
-		for (int i = 0; i < 10; i++) {
-			speelbord [i] = new int[10];
-		}
-		speelbord = bord.BitBoard (bord.pieces);
+		int[][] speelbord = bord.BitBoard (bord.pieces);
 
-		List<int[][]> moves = new List<int[][]> ();
-		moves = GenerateMoves (speelbord, 1);
+		List<int[][]> moves = GenerateMoves (speelbord, 1);
 		bestmove = moves [0];
 
 		foreach (int[][] cal in moves) {
@@ -165,9 +160,7 @@ public class AI : MonoBehaviour
 				// Rows are cloned so the board passed in stays unchanged.
 				int[][] nieuwbord = new int[10][];
 				for (int i = 0; i < 10; i++) {
-					int[] test = new int[10];
-					test = huidigePositie [i];
-					nieuwbord [i] = (int[])test.Clone ();
+					nieuwbord [i] = (int[])huidigePositie [i].Clone ();
 				}
 				nieuwbord [newx] [newy] = nieuwbord [x] [y];
 				nieuwbord [x] [y] = 0;
@@ -181,9 +174,7 @@ public class AI : MonoBehaviour
 			if (huidigePositie [newx] [newy] != 0 && (huidigePositie [newx] [newy] * speler) < 0 && huidigePositie [newx1] [newy1] == 0) {                     //can it take a piece in that direction? And is the field behind that direction empty?
 				int[][] nieuwbord = new int[10][];
 				for (int i = 0; i < 10; i++) {
-					int[] test = new int[10];
-					test = huidigePositie [i];
-					nieuwbord [i] = (int[])test.Clone ();
+					nieuwbord [i] = (int[])huidigePositie [i].Clone ();
 				}
 				nieuwbord [newx1] [newy1] = nieuwbord [x] [y];
 				nieuwbord [x] [y] = 0;
@@ -218,9 +209,7 @@ public class AI : MonoBehaviour
 				if (!vast && huidigePositie [newx] [newy] == 0 && magBewegen) {
 					int[][] nieuwbord = new int[10][];
 					for (int i = 0; i < 10; i++) {
-						int[] test = new int[10];
-						test = huidigePositie [i];
-						nieuwbord [i] = (int[])test.Clone ();
+						nieuwbord [i] = (int[])huidigePositie [i].Clone ();
 					}
 					nieuwbord [newx] [newy] = nieuwbord [x] [y];
 					nieuwbord [x] [y] = 0;
@@ -238,9 +227,7 @@ public class AI : MonoBehaviour
 					// Each empty square beyond the captured piece is a separate landing choice.
 					int[][] nieuwbord = new int[10][];
 					for (int i = 0; i < 10; i++) {
-						int[] test = new int[10];
-						test = huidigePositie [i];
-						nieuwbord [i] = (int[])test.Clone ();
+						nieuwbord [i] = (int[])huidigePositie [i].Clone ();
 					}
 					nieuwbord [newx] [newy] = nieuwbord [x] [y];
 					nieuwbord [x] [y] = 0;

@@ -258,7 +258,7 @@ public class Board : MonoBehaviour
     {
         // Rows 0 to 3 get white and rows 6 to 9 black, so the side is set by row, not by the loop
         // that calls this.
-        GameObject go = Instantiate((y > 3) ? blackPiecePrefab : whitePiecePrefab) as GameObject;
+        GameObject go = Instantiate((y > 3) ? blackPiecePrefab : whitePiecePrefab);
         go.transform.SetParent(transform);
         
         pieces[x][y] = go;
@@ -374,9 +374,7 @@ public class Board : MonoBehaviour
                    GameObject[][] nieuwBord = new GameObject[10][];
                     for (int arrayindex = 0; arrayindex < 10; arrayindex++)
                     {
-                        GameObject[] niewRow = new GameObject[10];
-                        niewRow = (GameObject[])huidigePositie[arrayindex];
-                        nieuwBord[arrayindex] = (GameObject[])niewRow.Clone();   
+                        nieuwBord[arrayindex] = (GameObject[])huidigePositie[arrayindex].Clone();   
                     }
 
                     nieuwBord[return_x][return_y] = nieuwBord[x][y];
@@ -391,9 +389,7 @@ public class Board : MonoBehaviour
                 GameObject[][] nieuwBord = new GameObject[10][];
                     for (int arrayindex = 0; arrayindex < 10; arrayindex++)
                     {
-                        GameObject[] niewRow = new GameObject[10];
-                        niewRow = (GameObject[])huidigePositie[arrayindex];
-                        nieuwBord[arrayindex] = (GameObject[])niewRow.Clone();   
+                        nieuwBord[arrayindex] = (GameObject[])huidigePositie[arrayindex].Clone();   
                     }
 
                     nieuwBord[slag_x][slag_y] = nieuwBord[x][y];
@@ -444,9 +440,7 @@ public class Board : MonoBehaviour
                     GameObject[][] nieuwBord = new GameObject[10][];
                     for (int arrayindex = 0; arrayindex < 10; arrayindex++)
                     {
-                        GameObject[] niewRow = new GameObject[10];
-                        niewRow = (GameObject[])huidigePositie[arrayindex];
-                        nieuwBord[arrayindex] = (GameObject[])niewRow.Clone();   
+                        nieuwBord[arrayindex] = (GameObject[])huidigePositie[arrayindex].Clone();   
                     }
 
                     nieuwBord[return_x][return_y] = nieuwBord[x][y];
@@ -466,9 +460,7 @@ public class Board : MonoBehaviour
                     GameObject[][] nieuwBord = new GameObject[10][];
                     for (int arrayindex = 0; arrayindex < 10; arrayindex++)
                     {
-                        GameObject[] niewRow = new GameObject[10];
-                        niewRow = (GameObject[])huidigePositie[arrayindex];
-                        nieuwBord[arrayindex] = (GameObject[])niewRow.Clone();   
+                        nieuwBord[arrayindex] = (GameObject[])huidigePositie[arrayindex].Clone();   
                     }
 
                     nieuwBord[return_x][return_y] = nieuwBord[x][y];
@@ -564,14 +556,14 @@ public class Board : MonoBehaviour
                     bool isWhite = pieces[x][y].GetComponent<Piece>().isWhite;
                     if (pieces[x][y].GetComponent<Piece>().isKing)
                     {
-                        GameObject go = Instantiate((isWhite) ? whiteKing : blackKing) as GameObject;
+                        GameObject go = Instantiate((isWhite) ? whiteKing : blackKing);
                         go.transform.SetParent(transform);
                         pieces[x][y] = go;
                         MovePiece(go, x, y);
                     }  
                     else 
                     {
-                        GameObject go = Instantiate((isWhite) ? whitePiecePrefab : blackPiecePrefab) as GameObject;
+                        GameObject go = Instantiate((isWhite) ? whitePiecePrefab : blackPiecePrefab);
                         go.transform.SetParent(transform);
                         pieces[x][y] = go;
                         MovePiece(go, x, y);

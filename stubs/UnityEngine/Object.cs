@@ -82,11 +82,6 @@ namespace UnityEngine
 			return components.OfType<T> ().FirstOrDefault ();
 		}
 
-		public Component GetComponent (string type)
-		{
-			return components.FirstOrDefault (c => c.GetType ().Name == type);
-		}
-
 		public void SetActive (bool value)
 		{
 			activeSelf = value;
