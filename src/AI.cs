@@ -33,23 +33,23 @@ public class AI : MonoBehaviour
 	public void AImove ()
 	{
 		maxScore = -999999;
-		int temp;
+		int score;
 		int[][] bestmove;
-		int[][] speelbord = bord.BitBoard (bord.pieces);
+		int[][] speelbord = bord.IntBoard (bord.pieces);
 
 		List<int[][]> moves = GenerateMoves (speelbord, 1);
 		bestmove = moves [0];
 
-		foreach (int[][] cal in moves) {
-			temp = BerekenZet (false, 1, bord.BitBoard (bord.pieces), cal);
+		foreach (int[][] move in moves) {
+			score = BerekenZet (false, 1, bord.IntBoard (bord.pieces), move);
 			// Strict comparison keeps the earliest of equally scored moves.
-			if (temp > maxScore) {
-				maxScore = temp;
-				bestmove = cal;
+			if (score > maxScore) {
+				maxScore = score;
+				bestmove = move;
 			}
 		}
 
-		bord.pieces = bord.BoardBit (bestmove);
+		bord.pieces = bord.PieceBoard (bestmove);
 		bord.UpdateBoard ();
 		bord.EndTurn ();
 
@@ -96,7 +96,7 @@ public class AI : MonoBehaviour
 			for (int x = 0; x < 10; x++) {
 				if (checkPos [x] [y] != 0) {
 					int vakinhoud = checkPos [x] [y];
-					if (vakinhoud > 0 && speler > 0) { //if white (speler = 1)
+					if (vakinhoud > 0 && speler > 0) { //if black (speler = 1)
 						// ±2 is a crowned piece and moves any distance along a diagonal.
 						if (vakinhoud != 2 && vakinhoud != -2) {
 							NormalMove (checkPos, ref movessub, ref pnt, x, y, 0, true, speler);
@@ -129,13 +129,13 @@ public class AI : MonoBehaviour
 			}
 		}
 		// Crowns in place: positive pieces on row 0 become 2, negative ones on row 9 become -2.
-		foreach (int[][] byt in moves) {
+		foreach (int[][] move in moves) {
 			for (int x = 0; x < 10; x++) {
-				if (byt [x] [0] != 0 && byt [x] [0] > 0) {
-					byt [x] [0] = 2;
+				if (move [x] [0] != 0 && move [x] [0] > 0) {
+					move [x] [0] = 2;
 				}
-				if (byt [x] [9] != 0 && byt [x] [9] < 0) {
-					byt [x] [9] = -2;
+				if (move [x] [9] != 0 && move [x] [9] < 0) {
+					move [x] [9] = -2;
 				}
 			}
 		}
@@ -193,18 +193,18 @@ public class AI : MonoBehaviour
 	void DamMove (int[][] huidigePositie, ref List<int[][]> nieuwbordList, ref List<int> slagList, int x, int y, int slagnr, bool magBewegen, int speler)
 	{
 		for (int dir = 0; dir < 4; dir++) {	            //check for all four directions
-			bool t = true;
+			bool blijfBewegen = true;
 			bool vast = false;
-			int vastvak1 = 0;
-			int vastvak2 = 0;
+			int vastvakx = 0;
+			int vastvaky = 0;
 			int newx = x;
 			int newy = y;
-			while (t) {                        //keep going in this direction until the edge or a blocked field
+			while (blijfBewegen) {                        //keep going in this direction until the edge or a blocked field
 				bord.VakCheck (newx, newy, ref newx, ref newy, dir);
 
 				// Reaching an edge ends this direction once the current square is handled.
 				if (newx == 9 || newx == 0 || newy == 9 || newy == 0) {
-					t = false;
+					blijfBewegen = false;
 				}
 				if (!vast && huidigePositie [newx] [newy] == 0 && magBewegen) {
 					int[][] nieuwbord = new int[10][];
@@ -219,8 +219,8 @@ public class AI : MonoBehaviour
 				} else if (!vast && huidigePositie [newx] [newy] != 0 && (huidigePositie [newx] [newy] * speler) < 0) {
 					// The first opposing piece met is the one a later landing square captures.
 					vast = true;
-					vastvak1 = newx;
-					vastvak2 = newy;
+					vastvakx = newx;
+					vastvaky = newy;
 
 				} else if (vast && huidigePositie [newx] [newy] == 0) {
 
@@ -231,13 +231,13 @@ public class AI : MonoBehaviour
 					}
 					nieuwbord [newx] [newy] = nieuwbord [x] [y];
 					nieuwbord [x] [y] = 0;
-					nieuwbord [vastvak1] [vastvak2] = 0;
+					nieuwbord [vastvakx] [vastvaky] = 0;
 					nieuwbordList.Add (nieuwbord);
 					slagList.Add (slagnr + 1);
 					DamMove (nieuwbord, ref nieuwbordList, ref slagList, newx, newy, slagnr + 1, false, speler); 
 				} else if (huidigePositie [newx] [newy] != 0) {
 					// A second piece or an own piece blocks further travel.
-					t = false;
+					blijfBewegen = false;
 				}
 			}
 		}

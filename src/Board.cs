@@ -236,19 +236,19 @@ public class Board : MonoBehaviour
         {
             // Rows with even y start at column 0 and odd rows at column 1, so pieces sit only on
             // one colour of square.
-            bool oddColum = y % 2 == 0;
+            bool evenRow = y % 2 == 0;
             for (int x = 0; x < 10; x += 2)
             {
-                GeneratePiece((oddColum) ? x : x+1, y);
+                GeneratePiece((evenRow) ? x : x+1, y);
             }
         }
         for (int y = 9; y > 5; y--) 
         {
-            bool oddColum = y % 2 == 0;
+            bool evenRow = y % 2 == 0;
             
             for (int x = 0; x < 10; x += 2)
             {
-                GeneratePiece((oddColum) ? x : x+1, y);
+                GeneratePiece((evenRow) ? x : x+1, y);
             }
         }
         
@@ -269,19 +269,19 @@ public class Board : MonoBehaviour
         //loop die de stukken genereert
         for (int y = 0; y < 2; y++)
         {
-            bool oddColum = y % 2 == 0;
+            bool evenRow = y % 2 == 0;
             for (int x = 0; x < 10; x += 2)
             {
-                GeneratePiece((oddColum) ? x : x+1, y);
+                GeneratePiece((evenRow) ? x : x+1, y);
             }
         }
         for (int y = 9; y > 7; y--) 
         {
-            bool oddColum = y % 2 == 0;
+            bool evenRow = y % 2 == 0;
             
             for (int x = 0; x < 10; x += 2)
             {
-                GeneratePiece((oddColum) ? x : x+1, y);
+                GeneratePiece((evenRow) ? x : x+1, y);
             }
         }
         
@@ -579,7 +579,7 @@ public class Board : MonoBehaviour
     /// <summary>
     /// Encoding: black man 1, black king 2, white man -1, white king -2, empty 0.
     /// </summary>
-    public int[][] BitBoard(GameObject[][] boardToConvert)
+    public int[][] IntBoard(GameObject[][] boardToConvert)
     {
         int[][] output = new int[10][];
         for (int i = 0; i < 10; i++)
@@ -625,7 +625,7 @@ public class Board : MonoBehaviour
     /// Fills cells with the prefab assets themselves, not instances; the result is for reading
     /// piece data only.
     /// </summary>
-    public GameObject[][]  BoardBit(int[][] boardToConvert)
+    public GameObject[][]  PieceBoard(int[][] boardToConvert)
     {
         GameObject[][] output = new GameObject[10][];
         for (int i = 0; i < 10; i++)

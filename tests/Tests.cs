@@ -27,7 +27,7 @@ public class Tests
 		for (int i = 0; i < cells.Length; i += 3) {
 			position [cells [i]] [cells [i + 1]] = cells [i + 2];
 		}
-		scene.board.pieces = scene.board.BoardBit (position);
+		scene.board.pieces = scene.board.PieceBoard (position);
 		scene.board.UpdateBoard ();
 		scene.board.whiteTurn = scene.board.isWhite = false;
 		scene.board.EndTurn ();
